@@ -281,7 +281,7 @@ namespace LosslessScalingApp
             this.groupBox2.Controls.Add(this.CheckCursorSpeed);
             this.groupBox2.Controls.Add(this.CheckHideCursor);
             this.groupBox2.Controls.Add(this.CheckForceResolution);
-            this.groupBox2.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+            this.groupBox2.ForeColor = System.Drawing.SystemColors.ControlText;
             this.groupBox2.Location = new System.Drawing.Point(45, 328);
             this.groupBox2.Name = "groupBox2";
             this.groupBox2.Size = new System.Drawing.Size(633, 209);
@@ -309,7 +309,7 @@ namespace LosslessScalingApp
             this.Controls.Add(this.ButtonHelp);
             this.Controls.Add(this.LabelStatus);
             this.Controls.Add(this.LabelScaleHotkey);
-            this.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+            this.ForeColor = System.Drawing.SystemColors.ControlText;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;

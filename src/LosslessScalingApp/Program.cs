@@ -377,6 +377,8 @@ namespace LosslessScalingApp
             // centring.
             if (LosslessScaling.Properties.Settings.Default.WindowLocation.X > 0 && LosslessScaling.Properties.Settings.Default.WindowLocation.Y > 0)
             {
+                // Manual, because Mono applies CenterScreen after Load and would move the form.
+                StartPosition = FormStartPosition.Manual;
                 Location = LosslessScaling.Properties.Settings.Default.WindowLocation;
             }
 
@@ -806,9 +808,32 @@ namespace LosslessScalingApp
                     LosslessScaling.Properties.Settings.Default.Save();
                 }
             }
-            else if (FormWindowState.Normal == this.WindowState)
+            else if (FormWindowState.Normal == this.WindowState && NotifyIcon.Visible)
             {
                 NotifyIcon.Visible = false;
+                // Back from the tray. Mono hides the form again while showing it minimized, so it
+                // is shown once the restore arrives; elsewhere it is visible already.
+                Show();
+            }
+        }
+    }
+
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            // With -admin, FormMain closes itself in its constructor once the elevated copy has
+            // started; a closed form is disposed and cannot be run.
+            FormMain form = new FormMain(args);
+            if (!form.IsDisposed)
+            {
+                Application.Run(form);
             }
         }
     }
