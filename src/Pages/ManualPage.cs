@@ -13,6 +13,7 @@ namespace UI.Pages
         public ManualPage()
         {
             InitializeComponent();
+            ManualText.Text = UI.Resources.Strings.Manual_Text;
 
             // Runs on every Loaded, so the button state is reapplied each time the page is shown
             // again, not only on first construction.

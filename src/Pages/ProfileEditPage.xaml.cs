@@ -2,7 +2,6 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
 using UI.Resources;
-using UI.Windows;
 using Wpf.Ui.Controls;
 using Button = Wpf.Ui.Controls.Button;
 using TextBox = Wpf.Ui.Controls.TextBox;
