@@ -5,6 +5,7 @@
 set -e
 cd "$(dirname "$0")"
 
+dotnet build src/LosslessScaling.csproj
 dotnet build tests/Tests.csproj
 
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: *//')
