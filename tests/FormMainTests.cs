@@ -168,11 +168,11 @@ namespace Tests
             for (int i = 0; i < 2; i++)
             {
                 form.WindowState = FormWindowState.Minimized;
-                Assert.True(WaitFor(() => !form.Visible, 2000), "hidden " + i);
+                Assert.True(WaitFor(() => !form.Visible, 2000));
                 Assert.True(icon.Visible);
 
                 Raise(icon, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
-                Assert.True(WaitFor(() => form.Visible && form.WindowState == FormWindowState.Normal, 2000), "shown " + i + form.Visible + form.WindowState);
+                Assert.True(WaitFor(() => form.Visible && form.WindowState == FormWindowState.Normal, 2000));
             }
             Assert.Equal(1, balloons);
             Settings.Default.Reload();
