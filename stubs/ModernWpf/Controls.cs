@@ -15,9 +15,9 @@ namespace ModernWpf.Controls
 {
     public delegate void TypedEventHandler<TSender, TResult>(TSender sender, TResult args);
 
-    public enum ContentDialogButton { None, Primary, Secondary, Close }
+    public enum ContentDialogButton { None, Primary, Close }
 
-    public enum ContentDialogResult { None, Primary, Secondary }
+    public enum ContentDialogResult { None, Primary }
 
     public class ContentDialogButtonClickEventArgs : EventArgs
     {
