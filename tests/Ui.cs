@@ -37,9 +37,6 @@ namespace Tests
             {
                 form.Close();
                 form.Dispose();
-                // Mono's NotifyIcon does not join the form's container, so the form leaves it to
-                // a finalizer that fails once the display is gone.
-                ((IDisposable)typeof(FormMain).GetField("NotifyIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Dispose();
             }
             Pump(50);
         }

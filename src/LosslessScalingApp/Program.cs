@@ -477,6 +477,9 @@ namespace LosslessScalingApp
         {
             UnInit();
             mGlobalKeyboardHook.Unhook();
+            // Mono's NotifyIcon does not join the form's container, so it is disposed here rather
+            // than left to a finalizer that fails once the display is closed.
+            NotifyIcon.Dispose();
 
             // Settings are written only in normal mode, so options passed on the command line
             // never overwrite saved ones.
