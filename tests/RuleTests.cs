@@ -8,8 +8,8 @@ using Settings = LosslessScaling.Properties.Settings;
 namespace Tests
 {
     /// <summary>
-    /// The rules the jobs rest on: argument parsing, custom factor validation and hotkey
-    /// recording.
+    /// The rules the jobs rest on: argument parsing, the -path program's failed start and exit,
+    /// custom factor validation and hotkey recording.
     /// </summary>
     public class RuleTests : UiTest
     {
@@ -22,6 +22,18 @@ namespace Tests
             Assert.Equal("Integer", Find<ComboBox>(form, "ComboAutoType").Text);
             Assert.Equal("0", Find<TextBox>(form, "TextScale").Text);
             Assert.True(Find<CheckBox>(form, "CheckClipCursor").Checked);
+        }
+
+        [Fact]
+        public void PathThatCannotStartKeepsRunningAndProgramExitCloses()
+        {
+            FormMain form = Start("-path", "/nonexistent/program", "-scaleFactor", "3");
+            Pump(300);
+            Assert.False(form.IsDisposed);
+            form.Close();
+
+            form = Start("-path", "/bin/true", "-scaleFactor", "3");
+            Assert.True(WaitFor(() => form.IsDisposed, 3000));
         }
 
         [Fact]

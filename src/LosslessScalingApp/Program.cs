@@ -129,6 +129,13 @@ namespace LosslessScalingApp
                 }
             }
 
+            // Once the elevated copy has started, this instance is closed, and it neither
+            // initialises the core nor starts the -path program.
+            if (IsDisposed)
+            {
+                return;
+            }
+
             // Only two or more arguments switch to argument mode, so "-admin" alone keeps normal
             // startup. In argument mode saved settings are neither loaded nor saved.
             if (args.Length > 1)
@@ -289,32 +296,56 @@ namespace LosslessScalingApp
                     startInfo.FileName = actionPath;
 
                     // Runs on its own thread because WaitForInputIdle, the polling loop and
-                    // WaitForExit all block; every UI change is marshalled back with Invoke.
+                    // WaitForExit all block; every UI change is marshalled back with Invoke. It is
+                    // a background thread, so closing the form ends the process even while the
+                    // program still runs.
                     new Thread(() =>
                     {
-                        System.Diagnostics.Process p = System.Diagnostics.Process.Start(startInfo);
-                        p.WaitForInputIdle();
+                        System.Diagnostics.Process p;
+                        // A path that cannot be started leaves this instance running, as a
+                        // declined elevation prompt does.
+                        try
+                        {
+                            p = System.Diagnostics.Process.Start(startInfo);
+                        }
+                        catch (Exception)
+                        {
+                            return;
+                        }
+                        // Throws for a program without a message loop, or one that has already
+                        // exited; the polling below handles both.
+                        try
+                        {
+                            p.WaitForInputIdle();
+                        }
+                        catch (InvalidOperationException)
+                        {
+
+                        }
                         IntPtr hWnd = p.MainWindowHandle;
 
-                        // Polls every 100 ms until the program shows a main window. Refresh is
-                        // needed because Process caches MainWindowHandle. If no main window ever
-                        // appears, this loop never ends.
-                        while (hWnd == IntPtr.Zero)
+                        // Polls every 100 ms until the program shows a main window or exits.
+                        // Refresh is needed because Process caches MainWindowHandle.
+                        while (hWnd == IntPtr.Zero && !p.HasExited)
                         {
                             Thread.Sleep(100);
                             p.Refresh();
                             hWnd = p.MainWindowHandle;
                         }
 
-                        this.Invoke(new MethodInvoker(delegate ()
+                        // A program that exited without a main window is not scaled.
+                        if (hWnd != IntPtr.Zero)
                         {
-                            ButtonScaleDelayed.Text = "Unscale";
-                            ButtonScaleDelayed.Update();
-                            Scaled = true;
-                            // This is the native Activate(IntPtr) export, not Form.Activate(); the
-                            // IntPtr argument selects it.
-                            Activate(hWnd);
-                        }));
+                            this.Invoke(new MethodInvoker(delegate ()
+                            {
+                                ButtonScaleDelayed.Text = "Unscale";
+                                ButtonScaleDelayed.Update();
+                                Scaled = true;
+                                // This is the native Activate(IntPtr) export, not Form.Activate();
+                                // the IntPtr argument selects it.
+                                Activate(hWnd);
+                            }));
+                        }
 
                         // When the launched program exits, this form closes, and FormClosing calls
                         // UnInit.
@@ -323,7 +354,7 @@ namespace LosslessScalingApp
                         {
                             Close();
                         }));
-                    }).Start();
+                    }) { IsBackground = true }.Start();
                 }
             }
         }
@@ -335,6 +366,7 @@ namespace LosslessScalingApp
             {
                 new FormError().ShowDialog();
                 Close();
+                return;
             }
 
             FormClosing += FormMain_FormClosing;
@@ -776,13 +808,17 @@ namespace LosslessScalingApp
             }
             else
             {
-                // Disposed before scaling so HotKeyPressed finds no timer to cancel.
-                TimerScaleDelayed.Dispose();
-                TimerScaleDelayed = null;
-
                 this.Invoke(new MethodInvoker(delegate ()
                 {
-                    HotKeyPressed(null, null);
+                    // Disposed before scaling so HotKeyPressed finds no timer to cancel. Done on the
+                    // UI thread, where a hotkey press may already have cancelled the countdown and
+                    // scaled; then this tick does nothing.
+                    if (TimerScaleDelayed != null)
+                    {
+                        TimerScaleDelayed.Dispose();
+                        TimerScaleDelayed = null;
+                        HotKeyPressed(null, null);
+                    }
                 }));
             }
         }
