@@ -84,7 +84,7 @@ namespace UI
 
             try
             {
-                RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
+                using RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
                 Assembly exe = Assembly.GetExecutingAssembly();
                 if ((bool)StartAtWindowsStartup.IsOn)
                 {
@@ -111,7 +111,8 @@ namespace UI
         {
             MainWindow = (MainWindow)Window.GetWindow(this);
             // The current hook is disposed so pressing keys here does not trigger scaling. A new
-            // hook is created only on a valid release.
+            // hook is created on a valid release, and for the saved hotkey when the box loses
+            // focus.
             MainWindow.KeyboardHook.Dispose();
 
             // Reset on every press, so the latest press defines the combination.
@@ -180,12 +181,15 @@ namespace UI
             else if (e.Key >= Key.F1 && e.Key <= Key.F24)
             {
             }
-            else if (ModifierKeys == ModifierKeys.Alt && (e.SystemKey >= Key.A && e.SystemKey <= Key.Z || (e.SystemKey >= Key.F1 && e.SystemKey <= Key.F24)))
+            else if (ModifierKeys == ModifierKeys.Alt && (Key >= Key.A && Key <= Key.Z || (Key >= Key.F1 && Key <= Key.F24)))
             {
+                // With Alt alone the captured key is tested, because once Alt is up the key is
+                // released without SystemKey.
             }
             else
             {
-                // The old hook stays disposed until a valid combination is entered.
+                // The old hook stays disposed until a valid combination is entered or the box
+                // loses focus.
                 ScaleHotkey.Text = "";
                 return;
             }
@@ -195,6 +199,14 @@ namespace UI
             MainWindow.KeyboardHook = new GlobalKeyboardHook(ModifierKeys, Key, (GlobalKeyboardHook h) => MainWindow.ActivateCore(IntPtr.Zero));
             // Drops focus so further presses do not restart the capture.
             Keyboard.ClearFocus();
+        }
+
+        private void ScaleHotkey_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
+        {
+            // Capture ends here, so the saved hotkey is hooked again, also after an invalid or
+            // unfinished combination left it disposed.
+            MainWindow.KeyboardHook.Dispose();
+            MainWindow.KeyboardHook = new GlobalKeyboardHook(MainWindow.Settings.HotkeyModifierKeys, MainWindow.Settings.Hotkey, (GlobalKeyboardHook h) => MainWindow.ActivateCore(IntPtr.Zero));
         }
 
         private void Theme_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -77,7 +77,7 @@ namespace UI.Pages
             // entry.
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", writable: true);
+                using RegistryKey rk = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", writable: true);
                 Assembly CurrentApplication = Assembly.GetExecutingAssembly();
                 if (StartAtWindowsStartup.IsChecked.Value)
                 {
@@ -116,8 +116,8 @@ namespace UI.Pages
         {
             MainWindow = (MainWindow)Window.GetWindow(this);
             // The active global hook is disposed before recording, so pressing the current hotkey
-            // here types into the box instead of firing it. It is rebuilt only when KeyUp accepts
-            // a combination.
+            // here types into the box instead of firing it. It is rebuilt when KeyUp accepts a
+            // combination, and from the saved hotkey when the box loses focus.
             MainWindow.KeyboardHook.Dispose();
 
             // Every KeyDown starts over, so holding Ctrl then pressing S redraws "Ctrl + " and
@@ -173,8 +173,9 @@ namespace UI.Pages
                 return;
             }
             // Same acceptance rule as KeyDown, tested against the key being released, so an
-            // invalid combination clears the box and the hotkey is not saved.
-            if ((ModifierKeys != 0 && ModifierKeys != ModifierKeys.Alt && e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.F1 && e.Key <= Key.F24) || (ModifierKeys == ModifierKeys.Alt && (e.SystemKey >= Key.A && e.SystemKey <= Key.Z || e.SystemKey >= Key.F1 && e.SystemKey <= Key.F24)))
+            // invalid combination clears the box and the hotkey is not saved. With Alt alone the
+            // recorded key is tested, because once Alt is up the key is released without SystemKey.
+            if ((ModifierKeys != 0 && ModifierKeys != ModifierKeys.Alt && e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.F1 && e.Key <= Key.F24) || (ModifierKeys == ModifierKeys.Alt && (Key >= Key.A && Key <= Key.Z || Key >= Key.F1 && Key <= Key.F24)))
             {
                 MainWindow.Settings.HotkeyModifierKeys = ModifierKeys;
                 MainWindow.Settings.Hotkey = Key;
@@ -190,6 +191,14 @@ namespace UI.Pages
             {
                 ScaleHotkey.Text = "";
             }
+        }
+
+        private void ScaleHotkey_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
+        {
+            // Recording ends here, so the saved hotkey is hooked again, also after an invalid or
+            // unfinished combination left it disposed.
+            MainWindow.KeyboardHook.Dispose();
+            MainWindow.KeyboardHook = new GlobalKeyboardHook(MainWindow.Settings.HotkeyModifierKeys, MainWindow.Settings.Hotkey, MainWindow.OnHotkeyPressDelegate);
         }
 
         private void Theme_SelectionChanged(object sender, SelectionChangedEventArgs e)
