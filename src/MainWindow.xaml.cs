@@ -172,9 +172,11 @@ namespace UI
                         // A row span of 1 shrinks the page area so the status row below it becomes
                         // visible. The span is restored to 2 when scaling stops.
                         Grid.SetRowSpan(ContentContainer, 1);
+                        // The core may call from its own thread; the window is brought to the
+                        // front on the UI thread.
+                        Activate();
                     }));
 
-                    Activate();
                     return;
                 }
 
@@ -449,6 +451,7 @@ namespace UI
             {
                 //AccessDenied
             }
+            process.Dispose();
 
             Profile profile = null;
             // The full executable path is tried first. The window title is consulted only when no
@@ -649,8 +652,7 @@ namespace UI
         {
             switch (Settings.Language)
             {
-                // System keeps the UI language equal to the regional culture. Russian leaves the
-                // UI culture unchanged.
+                // System keeps the UI language equal to the regional culture.
                 case LanguageEnum.System: Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture; break;
                 case LanguageEnum.Arabic: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("ar"); break;
                 case LanguageEnum.Bulgarian: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("bg"); break;
@@ -680,7 +682,7 @@ namespace UI
                 case LanguageEnum.Portuguese: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("pt-PT"); break;
                 case LanguageEnum.PortugueseBrazilian: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("pt-BR"); break;
                 case LanguageEnum.Romanian: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("ro"); break;
-                case LanguageEnum.Russian: break;
+                case LanguageEnum.Russian: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("ru"); break;
                 case LanguageEnum.Serbian: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("sr-Latn"); break;
                 case LanguageEnum.Slovak: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("sk"); break;
                 case LanguageEnum.Spanish: Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("es-ES"); break;

@@ -46,8 +46,9 @@ namespace UI
                 return;
             }
 
-            // The whole path box text is compared, exactly and case-sensitively, with each stored
-            // path. A match cancels the add and focuses the path box.
+            // Each path in the path box, which joins them with ';', is compared exactly and
+            // case-sensitively with each stored path. A match cancels the add and focuses the path
+            // box.
             foreach (Profile profile in window.Settings.GameProfiles)
             {
                 // Profiles without a path are skipped.
@@ -58,7 +59,7 @@ namespace UI
 
                     foreach (string profilePath in profilePaths)
                     {
-                        if (GamePath.Text.Equals(profilePath))
+                        if (GamePath.Text.Split(';').Contains(profilePath))
                         {
                             GamePath.Focus();
                             args.Cancel = true;

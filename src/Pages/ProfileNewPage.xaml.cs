@@ -60,10 +60,9 @@ namespace UI.Pages
                 if (profile.Path is not null)
                     foreach (string path in profile.Path.Split(';', StringSplitOptions.RemoveEmptyEntries))
                     {
-                        // Only the whole text is compared with each stored path, so text holding
-                        // several paths joined by ';' is compared as one string and is not caught
-                        // as a clash.
-                        if (GamePath.Text.Equals(path))
+                        // The text may hold several paths joined by ';', so each is compared with
+                        // each stored path.
+                        if (GamePath.Text.Split(';').Contains(path))
                         {
                             GamePath.Focus();
                             return;
