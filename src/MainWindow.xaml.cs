@@ -41,7 +41,7 @@ namespace UI
         public Action<GlobalKeyboardHook> OnHotkeyPressDelegate;
         private Page CurrentPage;
         private int LastSelectedProfile;
-        private bool NofifyIconExitRequested;
+        private bool NotifyIconExitRequested;
 
         public void CreateSettings()
         {
@@ -288,7 +288,7 @@ namespace UI
                             // the button shows 3, 2, 1, 0, and scaling starts on the fourth tick,
                             // about 3 seconds later. The timer callback runs on a thread-pool
                             // thread, so the UI work goes through the Dispatcher.
-                            CountdownTimer = new System.Threading.Timer(delegate (object e)
+                            CountdownTimer = new System.Threading.Timer(delegate (object state)
                             {
                                 Dispatcher.Invoke(new Action(() =>
                                 {
@@ -320,7 +320,7 @@ namespace UI
                 }
             });
 
-            this.Loaded += delegate (object e, RoutedEventArgs p)
+            this.Loaded += delegate (object sender, RoutedEventArgs e)
             {
                 // The default profile's title is reset on every load so that it follows the
                 // current UI language, whatever title was saved.
@@ -468,7 +468,7 @@ namespace UI
             return "^" + Regex.Escape(value).Replace("\\?", ".").Replace("\\*", ".*") + "$";
         }
 
-        private Profile FindProfileForExeOrWindowName(string ExeOrProcessName)
+        private Profile FindProfileForExeOrWindowName(string exeOrWindowName)
         {
             // Profiles are searched in list order, default first and then by title, and the first
             // match wins. Path holds patterns separated by semicolons, and empty entries are
@@ -481,9 +481,9 @@ namespace UI
                     try
                     {
                         //wildcard match with full path
-                        if (Regex.IsMatch(ExeOrProcessName, WildcardToRegex(path.Trim()), RegexOptions.IgnoreCase)) return profile;
+                        if (Regex.IsMatch(exeOrWindowName, WildcardToRegex(path.Trim()), RegexOptions.IgnoreCase)) return profile;
                         //wildcard match with filename only
-                        if (Regex.IsMatch(Path.GetFileName(ExeOrProcessName), WildcardToRegex(path.Trim()), RegexOptions.IgnoreCase)) return profile;
+                        if (Regex.IsMatch(Path.GetFileName(exeOrWindowName), WildcardToRegex(path.Trim()), RegexOptions.IgnoreCase)) return profile;
                     }
                     catch (Exception)  {}
                 }
@@ -751,7 +751,7 @@ namespace UI
         {
             // When CloseToTray is on, closing hides the window and keeps the app running. Only the
             // tray's Exit item really closes it.
-            if (Settings.CloseToTray && !NofifyIconExitRequested)
+            if (Settings.CloseToTray && !NotifyIconExitRequested)
             {
                 MinimizeToTray();
                 e.Cancel = true;
@@ -820,10 +820,9 @@ namespace UI
                 Settings.GameProfiles.Remove(GetSelectedProfile());
 
                 //workaround because selecting itself doesnt trigger the Selectionchanged event
-                int temp = ProfileList.SelectedIndex;
                 // Moving the selection to the previous row always lands on a valid profile, at
                 // index 0 or above.
-                ProfileList.SelectedIndex = temp - 1;
+                ProfileList.SelectedIndex = ProfileList.SelectedIndex - 1;
 
                 ProfileList.Items.Refresh();
             }
@@ -846,7 +845,7 @@ namespace UI
             }
             else
             {
-                Page page = new Pages.ProfilePage(((MainWindow)Window.GetWindow(this)).Settings.GameProfiles[ProfileList.SelectedIndex]);
+                Page page = new Pages.ProfilePage(Settings.GameProfiles[ProfileList.SelectedIndex]);
                 RootFrame.Navigate(page);
                 CurrentPage = page;
                 Frame_ScrollViewer.ScrollToHome();
@@ -882,7 +881,7 @@ namespace UI
                 // A fixed 5-second delay lets the user switch to the game window, because the
                 // scaled window is whatever window is in front when the count reaches 0.
                 int tick = 5;
-                CountdownTimer = new System.Threading.Timer(delegate(object p)
+                CountdownTimer = new System.Threading.Timer(delegate(object state)
                 {
                     Dispatcher.Invoke(new Action(() =>
                     {
@@ -984,12 +983,12 @@ namespace UI
                 CloseButtonText = Strings.Manual_Close,
                 DialogMaxWidth = 660
             };
-            var result = dialog.ShowAsync();
+            dialog.ShowAsync();
         }
 
         private void NotifyIcon_ExitItemClicked(object sender, RoutedEventArgs e)
         {
-            NofifyIconExitRequested = true;
+            NotifyIconExitRequested = true;
             Close();
         }
     }

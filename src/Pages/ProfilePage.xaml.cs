@@ -23,7 +23,7 @@ namespace UI.Pages
 
             // This page shows the Scale button and hides the Steam, Discord and Licenses buttons
             // in the main window.
-            Loaded += (e, p) =>
+            Loaded += (sender, e) =>
             {
                 var window = Window.GetWindow(this) as MainWindow;
                 window.ScaleButton.Visibility = Visibility.Visible;
@@ -42,7 +42,7 @@ namespace UI.Pages
             // The profile values are applied on Loaded, not in the constructor. Every change
             // handler returns early until IsLoaded is true, and applying the values earlier would
             // leave the dependent sections' visibility unset.
-            Loaded += (e, p) =>
+            Loaded += (sender, e) =>
             {
                 ApplyProfileToUI(profile);
             };
@@ -138,8 +138,6 @@ namespace UI.Pages
             QueueTarget.Value = profile.QueueTarget;
             MultiDisplayMode.IsChecked = profile.MultiDisplayMode;
 
-            MultiDisplayMode.IsChecked = profile.MultiDisplayMode;
-
             // Stored GPU and display ids are list positions. A stored id at or beyond the current
             // item count falls back to 0, the "Auto" entry. This happens, for example, when fewer
             // adapters or displays are present now than when the profile was saved.
@@ -174,8 +172,8 @@ namespace UI.Pages
             ScalingFitMode_SelectionChanged(null, null);
             ScalingType_SelectionChanged(null, null);
             FrameGeneration_SelectionChanged(null, null);
-            LSFGMode2_SelectionChanged(null, null);
-            LSFGMode3_SelectionChanged(null, null);
+            LSFG2Mode_SelectionChanged(null, null);
+            LSFG3Mode_SelectionChanged(null, null);
             SyncMode_SelectionChanged(null, null);
             CaptureApi_SelectionChanged(null, null);
             PreferredGpu_SelectionChanged(null, null);
@@ -450,7 +448,7 @@ namespace UI.Pages
             (Window.GetWindow(this) as MainWindow)?.ProfileChanged();
         }
 
-        private void LSFGMode2_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void LSFG2Mode_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (!IsLoaded) return;
 
@@ -459,7 +457,7 @@ namespace UI.Pages
             (Window.GetWindow(this) as MainWindow)?.ProfileChanged();
         }
 
-        private void LSFGMode3_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void LSFG3Mode_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (!IsLoaded) return;
 
