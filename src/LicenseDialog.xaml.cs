@@ -18,8 +18,7 @@ namespace UI
             // fixed message.
             if (File.Exists("Licenses.txt"))
             {
-                string licenseText = File.ReadAllText("Licenses.txt");
-                LicenseText.Text = licenseText;
+                LicenseText.Text = File.ReadAllText("Licenses.txt");
             }
             else
             {

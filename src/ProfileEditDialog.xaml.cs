@@ -60,7 +60,7 @@ namespace UI
 
             Profile.Title = GameTitle.Text;
             Profile.Path = GamePath.Text;
-            Profile.AutoScale = (bool)AutoScale.IsOn;
+            Profile.AutoScale = AutoScale.IsOn;
             // The cast truncates the number box value, e.g. 2.9 becomes 2.
             Profile.AutoScaleDelay = (int)Delay.Value;
 
@@ -75,7 +75,7 @@ namespace UI
         /// </summary>
         private void AutoScale_Toggled(object sender, RoutedEventArgs e)
         {
-            if ((bool)AutoScale.IsOn)
+            if (AutoScale.IsOn)
             {
                 DelayContainer.Visibility = Visibility.Visible;
             }

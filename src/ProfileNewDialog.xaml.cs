@@ -71,7 +71,7 @@ namespace UI
 
             // GameProfiles must hold at least one entry, since its first profile is passed to the
             // new one.
-            Profile newProfile = new Profile(GameTitle.Text, GamePath.Text, (bool)AutoScale.IsOn, (int)Delay.Value, window.Settings.GameProfiles[0]);
+            Profile newProfile = new Profile(GameTitle.Text, GamePath.Text, AutoScale.IsOn, (int)Delay.Value, window.Settings.GameProfiles[0]);
             window.Settings.GameProfiles.Add(newProfile);
             window.ProfileList.Items.Refresh();
             // Add appends, so the new profile is the last list item.
@@ -80,7 +80,7 @@ namespace UI
 
         private void AutoScale_Toggled(object sender, RoutedEventArgs e)
         {
-            if ((bool)AutoScale.IsOn)
+            if (AutoScale.IsOn)
             {
                 DelayContainer.Visibility = Visibility.Visible;
             }

@@ -75,18 +75,18 @@ namespace UI
 
         private void StartAsAdmin_Toggled(object sender, RoutedEventArgs e)
         {
-            MainWindow.Settings.StartAsAdmin = (bool)StartAsAdmin.IsOn;
+            MainWindow.Settings.StartAsAdmin = StartAsAdmin.IsOn;
         }
 
         private void StartAtWindowsStartup_Toggled(object sender, RoutedEventArgs e)
         {
-            MainWindow.Settings.StartAtWindowsStartup = (bool)StartAtWindowsStartup.IsOn;
+            MainWindow.Settings.StartAtWindowsStartup = StartAtWindowsStartup.IsOn;
 
             try
             {
                 using RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
                 Assembly exe = Assembly.GetExecutingAssembly();
-                if ((bool)StartAtWindowsStartup.IsOn)
+                if (StartAtWindowsStartup.IsOn)
                 {
                     // The quoted path survives spaces. The Run value starts the program minimized
                     // at logon.
@@ -104,7 +104,7 @@ namespace UI
 
         private void MinimizeToTray_Toggled(object sender, RoutedEventArgs e)
         {
-            MainWindow.Settings.MinimizeToTray = (bool)MinimizeToTray.IsOn;
+            MainWindow.Settings.MinimizeToTray = MinimizeToTray.IsOn;
         }
 
         private void ScaleHotkey_KeyDown(object sender, KeyEventArgs e)
@@ -116,30 +116,30 @@ namespace UI
             MainWindow.KeyboardHook.Dispose();
 
             // Reset on every press, so the latest press defines the combination.
-            ModifierKeys = 0;
-            Key = 0;
+            ModifierKeys = ModifierKeys.None;
+            Key = Key.None;
 
-            StringBuilder modifierKeys = new StringBuilder();
+            StringBuilder hotkeyText = new StringBuilder();
 
             if (e.KeyboardDevice.IsKeyDown(Key.LeftCtrl) || e.KeyboardDevice.IsKeyDown(Key.RightCtrl))
             {
                 ModifierKeys |= ModifierKeys.Control;
-                modifierKeys.Append("Ctrl + ");
+                hotkeyText.Append("Ctrl + ");
             }
             if (e.KeyboardDevice.IsKeyDown(Key.LeftAlt) || e.KeyboardDevice.IsKeyDown(Key.RightAlt))
             {
                 ModifierKeys |= ModifierKeys.Alt;
-                modifierKeys.Append("Alt + ");
+                hotkeyText.Append("Alt + ");
             }
             if (e.KeyboardDevice.IsKeyDown(Key.LeftShift) || e.KeyboardDevice.IsKeyDown(Key.RightShift))
             {
                 ModifierKeys |= ModifierKeys.Shift;
-                modifierKeys.Append("Shift + ");
+                hotkeyText.Append("Shift + ");
             }
             if (e.KeyboardDevice.IsKeyDown(Key.LWin) || e.KeyboardDevice.IsKeyDown(Key.RWin))
             {
                 ModifierKeys |= ModifierKeys.Windows;
-                modifierKeys.Append("Win + ");
+                hotkeyText.Append("Win + ");
             }
 
             // A letter needs a modifier other than Alt alone. F1–F24 are accepted with or without
@@ -147,7 +147,7 @@ namespace UI
             if ((ModifierKeys != ModifierKeys.None && ModifierKeys != ModifierKeys.Alt && e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.F1 && e.Key <= Key.F24))
             {
                 Key = e.Key;
-                modifierKeys.Append(e.Key.ToString());
+                hotkeyText.Append(e.Key.ToString());
             }
             else if (ModifierKeys == ModifierKeys.Alt)
             {
@@ -155,11 +155,11 @@ namespace UI
                 if (e.SystemKey >= Key.A && e.SystemKey <= Key.Z || (e.SystemKey >= Key.F1 && e.SystemKey <= Key.F24))
                 {
                     Key = e.SystemKey;
-                    modifierKeys.Append(e.SystemKey.ToString());
+                    hotkeyText.Append(e.SystemKey.ToString());
                 }
             }
 
-            ScaleHotkey.Text = modifierKeys.ToString();
+            ScaleHotkey.Text = hotkeyText.ToString();
             // Stops the text box from typing the key.
             e.Handled = true;
         }

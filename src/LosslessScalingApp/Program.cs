@@ -783,12 +783,11 @@ namespace LosslessScalingApp
             {
                 if (TimerScaleDelayed == null)
                 {
-                    TimerCallback timerDelegate = new TimerCallback(Tick);
                     TickCount = 5;
                     // Due time 0 fires the first tick at once. Ticks at 0, 1, 2, 3 and 4 s leave
                     // TickCount at 4, 3, 2, 1 and 0, so scaling happens on the fifth tick, about 4
                     // s after the click.
-                    TimerScaleDelayed = new System.Threading.Timer(timerDelegate, null, 0, 1000);
+                    TimerScaleDelayed = new System.Threading.Timer(Tick, null, 0, 1000);
                 }
             }
         }

@@ -110,8 +110,8 @@ namespace UI.Pages
             MainWindow.SaveSettings();
         }
 
-        private ModifierKeys ModifierKeys = new ModifierKeys();
-        private Key Key = new Key();
+        private ModifierKeys ModifierKeys;
+        private Key Key;
         private void ScaleHotkey_KeyDown(object sender, KeyEventArgs e)
         {
             MainWindow = (MainWindow)Window.GetWindow(this);
@@ -122,8 +122,8 @@ namespace UI.Pages
 
             // Every KeyDown starts over, so holding Ctrl then pressing S redraws "Ctrl + " and
             // then "Ctrl + S". Modifier-only presses leave Key at 0, and the text ends with " + ".
-            ModifierKeys = (ModifierKeys)0;
-            Key = 0;
+            ModifierKeys = ModifierKeys.None;
+            Key = Key.None;
             StringBuilder KeyName = new StringBuilder();
 
             if (e.KeyboardDevice.IsKeyDown(Key.LeftCtrl) || e.KeyboardDevice.IsKeyDown(Key.RightCtrl))
@@ -150,7 +150,7 @@ namespace UI.Pages
             // A letter key counts only with a modifier other than Alt alone; F1–F24 count with any
             // modifiers or none. With Alt held, WPF reports the pressed key as Key.System and the
             // real key in SystemKey, so the Alt-only case reads SystemKey below.
-            if ((ModifierKeys != 0 && ModifierKeys != ModifierKeys.Alt && e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.F1 && e.Key <= Key.F24))
+            if ((ModifierKeys != ModifierKeys.None && ModifierKeys != ModifierKeys.Alt && e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.F1 && e.Key <= Key.F24))
             {
                 Key = e.Key;
                 KeyName.Append(e.Key.ToString());
@@ -175,7 +175,7 @@ namespace UI.Pages
             // Same acceptance rule as KeyDown, tested against the key being released, so an
             // invalid combination clears the box and the hotkey is not saved. With Alt alone the
             // recorded key is tested, because once Alt is up the key is released without SystemKey.
-            if ((ModifierKeys != 0 && ModifierKeys != ModifierKeys.Alt && e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.F1 && e.Key <= Key.F24) || (ModifierKeys == ModifierKeys.Alt && (Key >= Key.A && Key <= Key.Z || Key >= Key.F1 && Key <= Key.F24)))
+            if ((ModifierKeys != ModifierKeys.None && ModifierKeys != ModifierKeys.Alt && e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.F1 && e.Key <= Key.F24) || (ModifierKeys == ModifierKeys.Alt && (Key >= Key.A && Key <= Key.Z || Key >= Key.F1 && Key <= Key.F24)))
             {
                 MainWindow.Settings.HotkeyModifierKeys = ModifierKeys;
                 MainWindow.Settings.Hotkey = Key;
